@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so attaching this component adds no behaviour.
+/// </summary>
+public class GameData : MonoBehaviour
+
+{
+
+    // Use this for initialization
+
+    void Start()
+
+    {
+
+
+
+    }
+
+    // Update is called once per frame
+
+    void Update()
+
+    {
+
+
+
+    }
+}
