@@ -271,8 +271,8 @@ public class EndRoundScreen : MonoBehaviour
 				});
 			}
 
-			// Strictly greater than 100, so this first fires on the 101st game.
-			if (GamesPlayed > 100)
+			// First fires on the 100th game.
+			if (GamesPlayed >= 100)
 			{
 				Social.ReportProgress("YOUR_HUNDRED_GAMES_ACHIEVEMENT_ID", 100.0f, (bool success) => {
 
@@ -348,6 +348,10 @@ public class EndRoundScreen : MonoBehaviour
 
                 Advertisement.Show("rewardedVideo", options);
             }
+            else
+            {
+                HandleShowResult(ShowResult.Failed);
+            }
         }
         else
         {
@@ -369,8 +373,8 @@ public class EndRoundScreen : MonoBehaviour
     }
 
     /// <summary>
-    /// Finished, skipped and failed are treated alike: the tracker is told an ad was watched, and a
-    /// restart reloads Level1.
+    /// Finished, skipped and failed are treated alike: the tracker is told an ad was watched, a
+    /// restart reloads Level1 and Main Menu loads MainMenu.
     /// </summary>
     private void HandleShowResult(ShowResult result)
 
@@ -382,6 +386,7 @@ public class EndRoundScreen : MonoBehaviour
                 {
                     Debug.Log("Quit Pressed and add Watched");
                     AddTracker.SendMessage("AddWatched");
+                    StartCoroutine(LoadMenuAfterWait(SceneManager.GetActiveScene().buildIndex + 1));
                 }
                 if (RestartPressed == true)
                 {
@@ -397,6 +402,7 @@ public class EndRoundScreen : MonoBehaviour
                 {
                     Debug.Log("Quit Pressed and add Skipped");
                     AddTracker.SendMessage("AddWatched");
+                    StartCoroutine(LoadMenuAfterWait(SceneManager.GetActiveScene().buildIndex + 1));
                 }
                 if (RestartPressed == true)
                 {
@@ -411,6 +417,7 @@ public class EndRoundScreen : MonoBehaviour
                 {
                     Debug.Log("Quit Pressed and add failed");
                     AddTracker.SendMessage("AddWatched");
+                    StartCoroutine(LoadMenuAfterWait(SceneManager.GetActiveScene().buildIndex + 1));
                 }
                 if (RestartPressed == true)
                 {

@@ -30,9 +30,7 @@ public class FastestTime : MonoBehaviour {
 
 	void ResetFastestTime ()
 	{
-		// DeleteAll clears every saved key, not only FastestTime, so coins and unlocked skins are
-		// lost too.
-		PlayerPrefs.DeleteAll ();
+		PlayerPrefs.DeleteKey ("FastestTime");
 	}
 
 	// Update is called once per frame
