@@ -185,12 +185,12 @@ public class EndRoundScreen : MonoBehaviour
 		}
 		tAccuracy.text = ((Accuracy).ToString("f0") + "%");
 
-		// Bands: 0–49 plays "Bad", 50–89 plays "Okay", 90–100 plays "Good".
-		if (Accuracy <= 49 && Accuracy >= 0)
+		// Bands: under 50 plays "Bad", 50 to under 90 plays "Okay", 90–100 plays "Good".
+		if (Accuracy < 50 && Accuracy >= 0)
 		{
 			aAccuracy.Play("Bad");
 		}
-		if (Accuracy >= 50 && Accuracy <= 89)
+		if (Accuracy >= 50 && Accuracy < 90)
 		{
 			aAccuracy.Play("Okay");
 		}

@@ -154,6 +154,22 @@ public class LevelTests : GameTest
         Engine.Wait(RoundTime);
         Assert.Equal("100%", TextOf("EndRoundScreen/tAccuracy"));
         Assert.Equal("Good", StateOf("EndRoundScreen/aAccuracy"));
+        StartLevel();
+        for (int level = 0; level < 6; level++)
+        {
+            if (level < 5)
+            {
+                Tap(0, -2);
+            }
+            Tap(-2, 0);
+            Tap(2, 0);
+            Engine.Wait(2f);
+        }
+        Tap(6, -4);
+        Tap(6, -4);
+        Engine.Wait(RoundTime);
+        Assert.Equal("89%", TextOf("EndRoundScreen/tAccuracy"));
+        Assert.Equal("Okay", StateOf("EndRoundScreen/aAccuracy"));
     }
 
     [Fact]
