@@ -35,11 +35,10 @@ public class LevelTests : GameTest
         StartLevel();
         Tap(6, -4);
         Assert.True(RenderSettings.ambientLight.r > 0.8f);
-        Tap(0, -2);
+        Tap(-2, 0);
         Assert.True(Shoot.GunShotSource.isPlaying);
         Shoot.InEndRoundScreen();
         Assert.Equal(2, Shoot.P_ShotsFired);
-        Assert.Equal(1, Shoot.P_GoodTargetsHit);
     }
 
     // Then the scene after Level1 sends play back to it, the score kept.
@@ -71,7 +70,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void AddTimeTargetPausesTheClock()
+    public void AddTimeTargetPausesTheClockAndCountsAGoodHit()
     {
         StartLevel();
         Tap(0, -2);
@@ -81,6 +80,8 @@ public class LevelTests : GameTest
         Engine.Wait(2f);
         Assert.True(TimeLeft < paused);
         Assert.Equal("0", Score);
+        Shoot.InEndRoundScreen();
+        Assert.Equal(1, Shoot.P_GoodTargetsHit);
     }
 
     [Fact]
