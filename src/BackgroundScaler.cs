@@ -55,13 +55,13 @@ public class BackgroundScaler : MonoBehaviour {
 
             v3TopRight = Camera.main.ViewportToWorldPoint(v3ViewPort);
 
-            // Left minus right is negative. A view 10 units wide gives an x scale of -10, which
-            // mirrors the object. z scale is set to the distance.
+            // Right minus left, so a view 10 units wide gives an x scale of 10. z scale is set to
+            // the distance.
             transform.localScale = new Vector3(
 
-                v3BottomLeft.x - v3TopRight.x,
+                v3TopRight.x - v3BottomLeft.x,
 
-                v3BottomLeft.y - v3TopRight.y,
+                v3TopRight.y - v3BottomLeft.y,
 
                 zDistance);
 

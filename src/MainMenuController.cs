@@ -32,7 +32,7 @@ public class MainMenuController : MonoBehaviour
     public Button Achievements; // Button for Achivements
     public Button Leaderboard; //button for Leaderboard
     public Button FreeCoins;
-    private float FreeCoinTimer;
+    private static float FreeCoinTimer;
     public float FreeCoinTimerStartValue;
 
     public Text FreeCoinCountdownTimeText;
@@ -98,8 +98,10 @@ public class MainMenuController : MonoBehaviour
 
     private void Update()
     {
-        // FreeCoinTimer starts at 0, so the first frame runs this block: the reward becomes
-        // available and the timer is set to FreeCoinTimerStartValue.
+        // FreeCoinTimer is static like RewardAddAvailable and starts at 0, so the game's first menu
+        // frame runs this block: the reward becomes available and the timer is set to
+        // FreeCoinTimerStartValue. A cooldown left running when the menu is left goes on when it
+        // loads again.
         if (FreeCoinTimer <= 0)
         {
             RewardAddAvailable = true;

@@ -90,6 +90,7 @@ public class Settings : MonoBehaviour
     public void AudioPlayerCheckMute()
     {
         Debug.Log("AudioController triggered Checking Mute");
+        AudioPlayer = GameObject.Find("AudioPlayer(Clone)");
         if (iGameMuted == 1)
         {
             UnMuteAudio();

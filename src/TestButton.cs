@@ -31,7 +31,7 @@ public class TestButton : MonoBehaviour {
 		
 		// Uses scaled time, so a Time.timeScale of 0 stalls this wait and the reload never
 		// happens.
-		yield return new WaitForSeconds (5f);
+		yield return new WaitForSeconds (DelayTime);
 		//load the first level
 		SceneManager.LoadScene ("Level1");
 

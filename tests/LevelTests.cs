@@ -262,7 +262,7 @@ public class LevelTests : GameTest
         StartLevel();
         GameObject logic = Get("GameLogic");
         Press("TestButton");
-        Engine.Wait(5.1f);
+        Engine.Wait(10.1f);
         Assert.Equal("Level1", Scene);
         Assert.NotSame(logic, Get("GameLogic"));
     }
@@ -285,8 +285,8 @@ public class LevelTests : GameTest
     {
         StartLevel();
         Vector3 scale = Get("Main Camera/Background").transform.localScale;
-        Assert.Equal(-19.2f, scale.x, 3);
-        Assert.Equal(-10.8f, scale.y, 3);
+        Assert.Equal(19.2f, scale.x, 3);
+        Assert.Equal(10.8f, scale.y, 3);
         Assert.Equal(20f, scale.z);
     }
 

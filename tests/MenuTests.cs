@@ -101,7 +101,7 @@ public class MenuTests : GameTest
         Assert.Contains("Social: ReportScore 1200 to YOUR_LEADERBOARD_ID", Log.ToString());
     }
 
-    // The tracker counts the ad; the countdown runs and the button comes back when it ends.
+    // The tracker counts the ad; the countdown runs on across a game and the button comes back when it ends.
     [Fact]
     public void RewardAdGivesCoinsThenCoolsDown()
     {
@@ -113,6 +113,11 @@ public class MenuTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("NumberOfAddsWatched"));
         Assert.False(Get("MainMenuController/FreeCoins").GetComponent<Button>().interactable);
         Assert.StartsWith("0:59", TextOf("MainMenuController/CoinCountdown/FreeCoinCountdown"));
+        Press("StartGame");
+        Engine.Wait(61f);
+        Press("btMainMenu");
+        Engine.Wait(3f);
+        Assert.False(Get("MainMenuController/FreeCoins").GetComponent<Button>().interactable);
         Engine.Wait(60f);
         Assert.True(Get("MainMenuController/FreeCoins").GetComponent<Button>().interactable);
     }
@@ -196,6 +201,9 @@ public class MenuTests : GameTest
         Press("btMute");
         Assert.True(music.mute);
         Assert.True(Get("Settings/MuteImg").GetComponent<Image>().enabled);
+        Get("Settings").SendMessage("AudioPlayerCheckMute");
+        Assert.False(music.mute);
+        Press("btMute");
         Restart();
         Engine.Frame();
         music = Get("AudioPlayer(Clone)").GetComponent<AudioSource>();
