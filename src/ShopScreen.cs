@@ -88,9 +88,9 @@ public class ShopScreen : MonoBehaviour
     void EnableTargetOverlay(int ItemNumber)
     {
         //First remove all other enabled overlays of the target
-        foreach (GameObject Shittypooptarget in EnabledOverlay)
+        foreach (GameObject TargetOverlay in EnabledOverlay)
         {
-            Shittypooptarget.SetActive(false);
+            TargetOverlay.SetActive(false);
         }
 
         // Static, so every ShopScreen instance shares the equipped item.
@@ -103,9 +103,9 @@ public class ShopScreen : MonoBehaviour
     void EnableBackgroundOverlay(int ColorNumber)
     {
         //first remove all enabled backgrounds
-        foreach (GameObject ShittypoopBackground in BackgroundEnabledOverlay)
+        foreach (GameObject BackgroundOverlay in BackgroundEnabledOverlay)
         {
-            ShittypoopBackground.SetActive(false);
+            BackgroundOverlay.SetActive(false);
         }
 
         iEquippedBackground = ColorNumber;
