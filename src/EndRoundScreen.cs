@@ -239,9 +239,9 @@ public class EndRoundScreen : MonoBehaviour
 			aScore.Play("Good");
 			aPersonaBest.Play("Good");
 
-			int submitcore = (int)Score;
+			int submitscore = (int)Score;
 
-			Debug.Log(submitcore + " is the score submitted to Googleplay. " + Score + " is the score Score the game thinks you hold. " + Highscore + " is what i think your HighScore should be");
+			Debug.Log(submitscore + " is the score submitted to Googleplay. " + Score + " is the score Score the game thinks you hold. " + Highscore + " is what i think your HighScore should be");
 		}
 
 		if (Social.localUser.authenticated == true)
@@ -311,7 +311,7 @@ public class EndRoundScreen : MonoBehaviour
         PlayAdd();
     }
 
-    IEnumerator ReLoadGameAfterWait(int levelname)
+    IEnumerator ReLoadGameAfterWait(int buildIndex)
     {
         yield return new WaitForSeconds(2f);
         SceneManager.LoadScene("Level1");
@@ -323,7 +323,7 @@ public class EndRoundScreen : MonoBehaviour
         SceneManager.LoadScene("Level1");
     }
 
-    IEnumerator LoadMenuAfterWait(int levelname)
+    IEnumerator LoadMenuAfterWait(int buildIndex)
     {
         PlayerPrefs.Save();
         yield return new WaitForSeconds(2f);

@@ -116,9 +116,9 @@ public class MainMenuController : MonoBehaviour
             FreeCoins.interactable = false;
             CoinCountdowntextObject.SetActive(true);
             FreeCoinTimer -= Time.deltaTime;
-            string temp1 = ((int)FreeCoinTimer / 60).ToString();
-            string temp2 = (FreeCoinTimer % 60).ToString("f2");
-            FreeCoinCountdownTimeText.text = (temp1 + ":" + temp2);
+            string FreeCoinTimerMinutes = ((int)FreeCoinTimer / 60).ToString();
+            string FreeCoinTimerSeconds = (FreeCoinTimer % 60).ToString("f2");
+            FreeCoinCountdownTimeText.text = (FreeCoinTimerMinutes + ":" + FreeCoinTimerSeconds);
         }
     }
 
@@ -273,14 +273,14 @@ public class MainMenuController : MonoBehaviour
 	public void CheckHighScoreSync()
 	{
 		
-		float temp = PlayerPrefs.GetFloat("HighScore");
+		float HighScore = PlayerPrefs.GetFloat("HighScore");
 		// Leaderboards take whole numbers. The cast truncates, so 1200.9 becomes 1200.
-		int temp2 = (int)temp;
+		int SubmitScore = (int)HighScore;
 
-		tHighScore.text = ("Your Score: " + temp.ToString("F0"));
+		tHighScore.text = ("Your Score: " + HighScore.ToString("F0"));
 
 		// GetFloat also returns 0 when no high score is saved, so a new player sees "Bad".
-		if (temp == 0)
+		if (HighScore == 0)
 		{
 			aHighScore.Play("Bad");
 		}
@@ -295,7 +295,7 @@ public class MainMenuController : MonoBehaviour
 		// report is skipped for this menu load.
 		if (Social.localUser.authenticated == true)
 		{
-			Social.ReportScore(temp2, "YOUR_LEADERBOARD_ID", (bool success) =>
+			Social.ReportScore(SubmitScore, "YOUR_LEADERBOARD_ID", (bool success) =>
 			{
 
 				if (success == true)

@@ -245,7 +245,7 @@ public class Shoot : MonoBehaviour
         StartCoroutine(LoadAfterWait(SceneManager.GetActiveScene().buildIndex + 1));
     }
 
-    IEnumerator LoadAfterWait(int levelname)
+    IEnumerator LoadAfterWait(int buildIndex)
     {
         // Writes HighestLevel to disk before the scene changes.
         PlayerPrefs.Save(); // to make sure the currentlevel reset is idfferent and their Shots fired is different
