@@ -22,13 +22,13 @@ public class LoadBackgroundAudio : MonoBehaviour
 			// Loaded by name from a Resources folder. This overwrites any prefab assigned in the
 			// Inspector.
 			AudioPlayerPrefab = Resources.Load("AudioPlayer") as GameObject;
-			GameObject clone = Instantiate(AudioPlayerPrefab);
+			Instantiate(AudioPlayerPrefab);
 			AudioSetUp = true;
 		}
 		if (AddTrackerSetUp == false)
 		{
 			AddTrackerPrefab = Resources.Load("AddTracker") as GameObject;
-			GameObject AddTracker = Instantiate(AddTrackerPrefab);
+			Instantiate(AddTrackerPrefab);
 			AddTrackerSetUp = true;
 		}
 

@@ -20,8 +20,7 @@ public class LoadNextScene : MonoBehaviour
 
     {
 
-        Button LoadNextScene = LoadScene.GetComponent<Button>();
-        LoadNextScene.onClick.AddListener(TaskOnClick);
+        LoadScene.onClick.AddListener(TaskOnClick);
 
     }
 
