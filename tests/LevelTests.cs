@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Level1's jobs and the end-round screen, through the scenes that the example builds. Targets:
+/// Level1 and the end-round screen, through the scenes that the example builds. Targets:
 /// defaults at (-2,0) and (2,0), penalty (0,2), add-time (0,-2), coin (-4,2), glass (4,2).
 /// </summary>
 public class LevelTests : GameTest

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The main menu's jobs, through the MainMenu scene that the example builds.
+/// The main menu, through the MainMenu scene that the example builds.
 /// </summary>
 public class MenuTests : GameTest
 {
